@@ -155,9 +155,8 @@ public class ButtonResponder : ButtonListener {
 		
 			int value = PlayerPrefs.GetInt("remainingLives");
 		
-			// Strictly greater, so a player holding exactly requiredKeys lives is sent to the buy
-			// prompt instead of spending them.
-			if(value > Monitor.requiredKeys){
+			// A player holding at least requiredKeys lives spends them; fewer go to the buy prompt.
+			if(value >= Monitor.requiredKeys){
 				int tempVal = PlayerPrefs.GetInt("remainingLives");
 				tempVal -= Monitor.requiredKeys;
 				PlayerPrefs.SetInt("remainingLives", tempVal);

@@ -103,9 +103,7 @@ public class GameOver : MonoBehaviour {
 		
 		timeTaken.text = "Time Taken: "+minVal+":"+secVal+":"+tinyVal;
 			
-		// This key uses "SelectedLevel" with a capital S, which differs from the "selectedLevel"
-		// key used in the other files.
-		timeValue = PlayerPrefs.GetInt("bestTime_" + PlayerPrefs.GetInt("SelectedLevel"));
+		timeValue = PlayerPrefs.GetInt("bestTime_" + PlayerPrefs.GetInt("selectedLevel"));
 		tempTime = timeValue/100;
 		minVal = string.Empty + (tempTime/60);
 		secVal = string.Empty + (tempTime%60);

@@ -455,6 +455,7 @@ public class GamePlay : MonoBehaviour
 					bulletClone.LookAt(this.tempObject.gameObject.transform);
 					iTween.MoveTo(bulletClone.gameObject, iTween.Hash("position", this.destination, "easeType", iTween.EaseType.linear, "time", travelTime, "oncomplete", "DestroyBullet", "oncompletetarget", this.gameObject, "oncompleteparams", bulletClone));
 					this.GetComponent<AudioSource>().PlayOneShot(this.sound_Shoot);
+					this.SendCollisionDetails(this.hit, this.ray);
 				}
 			}
 		}
@@ -519,6 +520,7 @@ public class GamePlay : MonoBehaviour
 			this.leftMuzzleFlash.gameObject.SetActive(false);
 			// startTime was stored as whole seconds, so timeTaken is truncated elapsed seconds.
 			this.timeTaken = (int)(Time.time - (float)this.startTime);
+			Monitor.timeTaken = this.timeTaken * 100;
 			this.StartCoroutine_Auto(this.ShowAlert());
 			FireBullets.isFired = 0;
 			totalBulletsUsed += this.bulletUsed;
@@ -1073,7 +1075,7 @@ public class GamePlay : MonoBehaviour
 		}
 		this.StartCoroutine_Auto(((BombThrow)((Component)this.bombPrefab1).GetComponent(typeof(BombThrow))).SimulateBomb(this.bombPrefab1, GamePlay.player.position));
 		this.StartCoroutine_Auto(((Enemy)((Component)this.bomberEnemy).GetComponent(typeof(Enemy))).SitIdle(this.bomberEnemy));
-		((Enemy)((Component)this.bomberEnemy).GetComponent(typeof(Enemy))).timeBetweenStand = (float)UnityEngine.Random.Range(10, 20);
+		((Enemy)((Component)this.bomberEnemy).GetComponent(typeof(Enemy))).timeBetweenStand = UnityEngine.Random.Range(10, 20);
 		((Enemy)((Component)this.bomberEnemy).GetComponent(typeof(Enemy))).enmStandTimer = 0;
 		bombThrowFlag = 1;
 	}
