@@ -56,6 +56,8 @@ public static class Session
 		Host.Frame(FrameTime);
 	}
 
+	static bool OnScreen(Vector3 p) { return Math.Abs(p.x) < 1 && Math.Abs(p.y) < 1; }
+
 	static string Quote(string s) { return "\"" + s.Replace("\n", "\\n") + "\""; }
 
 	/// <summary>One screen's worth of state as text.</summary>
@@ -71,7 +73,7 @@ public static class Session
 			+ (Monitor.alertStatus != 0 ? "  " + Quote(Monitor.responseHeading) + " " + Quote(Monitor.responseDescription) : ""));
 		GameObject[] live = Host.Live();
 		sb.AppendLine("panels: " + string.Join(", ", live.Where(g => g.name.Contains("Panel")).Select(g => g.name)));
-		sb.AppendLine("shown: " + string.Join(", ", live.Select(g => g.GetComponent<GUITexture>()).Where(t => t != null && t.enabled).Select(t => t.name)));
+		sb.AppendLine("shown: " + string.Join(", ", live.Select(g => g.GetComponent<GUITexture>()).Where(t => t != null && t.enabled && OnScreen(t.transform.position)).Select(t => t.name)));
 		foreach (GameObject g in live)
 		{
 			GUIText guiText = g.GetComponent<GUIText>();
@@ -120,6 +122,7 @@ public static class Program
 	{
 		Scenes.RegisterAll();
 		Host.Load(args.Length > 0 ? args[0] : "FirstScene");
+		Session.Wait(Session.FrameTime);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{

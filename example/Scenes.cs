@@ -130,6 +130,11 @@ public static class Scenes
 
 	static void AreaScene()
 	{
+		// Built after the buttons, so the map's Start runs after theirs (their OnStart clears the alert).
+		Monitor monitor = AddMonitor((4, new[] { 103 }));
+		monitor.topDoor = Gui("TopDoor", 0, 1, new Rect(0, 0, 960, 320));
+		monitor.bottomDoor = Gui("BottomDoor", 0, -1, new Rect(0, 320, 960, 320));
+		MenuButton(3);
 		LevelsMap map = Ui("LevelMap").AddComponent<LevelsMap>();
 		map.completedTexture = Tex("levelCleared");
 		map.levels = Enumerable.Range(0, Monitor.MAX_LEVEL).Select(i =>
@@ -141,10 +146,6 @@ public static class Scenes
 		}).ToArray();
 		map.target = Ui("Marker", map.transform).transform;
 		Ui("MarkerRing", map.target);
-		Monitor monitor = AddMonitor((4, new[] { 103 }));
-		monitor.topDoor = Gui("TopDoor", 0, 1, new Rect(0, 0, 960, 320));
-		monitor.bottomDoor = Gui("BottomDoor", 0, -1, new Rect(0, 320, 960, 320));
-		MenuButton(3);
 	}
 
 	static Transform Bullet(string name)
@@ -398,12 +399,14 @@ public static class Scenes
 		gp.gui_Topdoor = Gui("TopDoor", 0, 0, new Rect(0, 320, 960, 320));
 		gp.gui_buttomdoor = Gui("BottomDoor", 0, 0, new Rect(0, 0, 960, 320));
 		gp.gui_bomb = Gui("BombWarning", 0, 0, new Rect(380, 400, 200, 100));
+		gp.gui_bomb.enabled = false;
 		gp.gui_bloodEffect = Gui("BloodEffect", 0, 0, full);
 		gp.gui_Alert = Gui("AlertBox", 0, 0, new Rect(10, 400, 380, 140));
 		gp.gui_indicator = Gui("Indicator", 0, 0, new Rect(640, 280, 200, 80));
+		gp.gui_indicator.enabled = false;
 		gp.gui_blackBg = Gui("BlackBackground", 0, 0, full);
 		gp.gui_Health = Gui("Health", 0, 0, new Rect(20, 590, 200, 30));
-		gp.gui_DeadAlert = Gui("DeadAlert", 0, 0, new Rect(280, 160, 400, 320));
+		gp.gui_DeadAlert = Gui("DeadAlert", 0, 1, new Rect(280, 160, 400, 320));
 		gp.gui_healthAlert = Gui("HealthAlert", 0, 0, full);
 		gp.leftBtn = GameButton("Left", Button.left, 20).GetComponent<GUITexture>();
 		gp.rightBtn = GameButton("Right", Button.right, 140).GetComponent<GUITexture>();
@@ -462,7 +465,7 @@ public static class Scenes
 		manager.maximumFlyingBots = n >= 10 ? 2 : 0;
 		manager.flyingBotsCoverPointArray = Points("FlyingCoverPoint", new Vector3(-4, 5, 15), new Vector3(4, 5, 15), new Vector3(0, 6, 18));
 		manager.flyingBotsSpawnPointArray = Points("FlyingSpawnPoint", new Vector3(-15, 8, 30), new Vector3(15, 8, 30));
-		manager.totalEnm = n == 1 ? 3 : 4 + n / 5;
+		manager.totalEnm = n == 1 ? 3 : 4 + n;
 		// Level 1 spawns nobody: its enemies stand at the first cover points from the start.
 		if (n == 1)
 			for (int i = 0; i < 3; i++)

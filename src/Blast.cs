@@ -8,7 +8,7 @@ using UnityEngine;
 public class Blast : MonoBehaviour
 {
 	public int health = 3;
-	public float blastRange = 6;
+	public float blastRange = 4;
 	public Transform blastEffect;
 
 	public virtual void ReduceHealth(RaycastHit hit, int amount)

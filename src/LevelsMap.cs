@@ -37,8 +37,7 @@ public class LevelsMap : MonoBehaviour {
 				print (transform.position);
 			
 				yield return new WaitForSeconds(0.75f);
-				// Runs moveToTarget as the tween's oncomplete, so its coroutine body never runs
-				// from that call.
+				// Runs moveToTarget as the tween's oncomplete; SendMessage starts it as a coroutine.
 				iTween.MoveTo(transform.gameObject, iTween.Hash("position",new Vector3(Screen.width*1.5f,transform.localPosition.y,transform.localPosition.z),"time",4,"easeType","easeInOutSine","oncomplete","moveToTarget","oncompletetarget",gameObject,"isLocal",true));
 			}
 			else

@@ -78,3 +78,45 @@ public class MenuTests : Play
 		Assert.InRange(Mathf.Repeat(models.localEulerAngles.y - before, 360), 9, 11);
 	}
 }
+
+public class MapTests : Play
+{
+	[Fact]
+	public void TheMapMarksClearedLevelsMovesTheMarkerAndLoadsTheLevel()
+	{
+		Start("AreaScene", level: 3);
+		PlayerPrefs.SetInt("firstTime", 1);
+		Host.Load("AreaScene");
+		Session.Wait(0.1f);
+		LevelsMap map = Find<LevelsMap>("LevelMap");
+		Texture cleared = map.completedTexture;
+		Assert.Equal(new[] { true, true, false }, map.levels.Take(3).Select(l => l.GetComponent<UnityEngine.UI.RawImage>().texture == cleared));
+		Session.Wait(2.1f);
+		Assert.Equal(map.levels[2].position, map.target.position);
+		WaitUntil(() => Application.loadedLevelName == "level_3", 4, "level 3");
+	}
+
+	[Fact]
+	public void TheFirstVisitSlidesTheMapInAndAlsoEndsInTheLevel()
+	{
+		Start("AreaScene");
+		Transform map = Host.Find("LevelMap").transform;
+		Assert.Equal(-1.5f * Screen.width, map.localPosition.x);
+		Assert.Equal(1, PlayerPrefs.GetInt("firstTime"));
+		Session.Wait(4.8f);
+		Assert.Equal(1.5f * Screen.width, map.localPosition.x);
+		WaitUntil(() => Application.loadedLevelName == "level_1", 4, "level 1");
+	}
+
+	[Fact]
+	public void PastTheLastLevelTheMissionsCompleteAlertLeadsBackToLevelOne()
+	{
+		Start("AreaScene", level: Monitor.MAX_LEVEL + 1);
+		Session.Wait(0.1f);
+		Assert.Equal("Missions Complete!!", Monitor.responseHeading);
+		Assert.NotNull(Host.Find("AlertPanel4"));
+		Click("Button103");
+		Assert.Equal("FirstScene", Application.loadedLevelName);
+		Assert.Equal(1, PlayerPrefs.GetInt("selectedLevel"));
+	}
+}
