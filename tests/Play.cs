@@ -26,6 +26,7 @@ public abstract class Play : IDisposable
 		Monitor.requiredKeys = 1;
 		Monitor.alertStatus = 0;
 		Monitor.backCam = false;
+		Monitor.prevTimeTaken = 0;
 		GamePlay.oneTimeFlag = 0;
 		JCBridge.answerPaidForTests = false;
 		Host.Errors.Clear();
