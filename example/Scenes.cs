@@ -46,12 +46,18 @@ public static class Scenes
 		return go.transform;
 	}
 
-	static Transform Effect(string name)
+	static Transform Visual(string name)
 	{
 		GameObject go = Obj(name);
 		go.AddComponent<Renderer>();
-		go.AddComponent<DestroySelf>();
 		return Host.Prefab(go).transform;
+	}
+
+	static Transform Effect(string name)
+	{
+		Transform effect = Visual(name);
+		effect.gameObject.AddComponent<DestroySelf>();
+		return effect;
 	}
 
 	static GameObject Solid(string name, string tag, Vector3 at, Vector3 size)
@@ -375,15 +381,11 @@ public static class Scenes
 		label.AddComponent<DestroySelf>();
 		gp.labelPrefab = Host.Prefab(label).transform;
 		gp.bombPrefab = Bomb();
-		GameObject bullet = Obj("PlayerBullet");
-		bullet.AddComponent<Renderer>();
-		gp.bulletPrefab = Host.Prefab(bullet).transform;
+		gp.bulletPrefab = Visual("PlayerBullet");
 		gp.effect = Effect("Explosion");
 		gp.bulletHitEffect = Effect("BulletHit");
 		gp.sparkEffect = Effect("Spark");
-		GameObject hole = Obj("Hole");
-		hole.AddComponent<Renderer>();
-		gp.holeEffect = Host.Prefab(hole).transform;
+		gp.holeEffect = Visual("Hole");
 		gp.bgMusic = Clip("gameMusic");
 		gp.sound_Shoot = Clip("shoot");
 		gp.sound_metal1 = Clip("metal1");

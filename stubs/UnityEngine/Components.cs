@@ -174,10 +174,9 @@ namespace UnityEngine
 		public bool loop, playOnAwake = true;
 		public AudioClip clip;
 		public AudioRolloffMode rolloffMode;
-		public bool isPlaying { get; private set; }
 		public void PlayOneShot(AudioClip sound) { if (sound) Host.Log("sound: " + sound.name); }
-		public void Play() { isPlaying = true; if (clip) Host.Log("music: " + clip.name); }
-		public void Pause() { isPlaying = false; }
+		public void Play() { if (clip) Host.Log("music: " + clip.name); }
+		public void Pause() { }
 	}
 
 	public class GUIElement : Behaviour { }

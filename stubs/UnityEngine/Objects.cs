@@ -110,7 +110,6 @@ namespace UnityEngine
 		public Component GetComponent(string type) { return gameObject.components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == type); }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 		/// <summary>Lets a copy made by Instantiate drop state it must not share with the original.</summary>
 		internal virtual void Copied() { }
 	}
@@ -189,7 +188,6 @@ namespace UnityEngine
 			if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
 		}
 		public Transform GetChild(int index) { return children[index]; }
-		public int childCount { get { return children.Count; } }
 	}
 
 	public class RectTransform : Transform { }
