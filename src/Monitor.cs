@@ -68,8 +68,11 @@ public class Monitor : MonoBehaviour
 				alertPanels[i].gameObject.SetActive(i == alertStatus);
 		if (headingText != null)
 		{
+			bool open = alertStatus < alertPanels.Length && alertPanels[alertStatus] != null;
 			headingText.text = responseHeading;
 			descriptionText.text = responseDescription;
+			headingText.enabled = open;
+			descriptionText.enabled = open;
 		}
 		if (pausePanel != null)
 			pausePanel.gameObject.SetActive(gameStatus == 10);
