@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 public static class Session
 {
@@ -85,6 +86,26 @@ public static class Session
 		{
 			bool hit = Physics.Raycast(Camera.main.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0)), out RaycastHit aim, 600);
 			sb.AppendLine("aim: " + (hit ? aim.transform.name + " (" + aim.transform.tag + ") at " + aim.point : "nothing"));
+		}
+		void Unit(Component c, object status, int health, bool laser = false)
+		{
+			sb.AppendLine("  " + c.name + ": " + status + "  health " + health + "  at " + c.transform.position + (laser ? "  laser on" : ""));
+		}
+		foreach (Enemy e in Object.FindObjectsOfType(typeof(Enemy)))
+			Unit(e, e.enemyStatus, e.enmHealth, e.actualLaser != null && e.actualLaser.gameObject.activeSelf);
+		foreach (Bots b in Object.FindObjectsOfType(typeof(Bots)))
+			Unit(b, b.destroyFlag != 0 || b.health <= 0 ? "destroyed" : "chasing", b.health);
+		foreach (FlyingBots f in Object.FindObjectsOfType(typeof(FlyingBots)))
+			if (f.tag != "flyingBot_0") Unit(f, "status " + f.status, f.enmHealth);
+		if (PlayerSelection.@delegate != null)
+			sb.AppendLine("model: " + PlayerSelection.@delegate.players.First(p => p.gameObject.activeSelf).name
+				+ "  turned: " + ObjectRotater.@delegate.transform.localEulerAngles.y.ToString("F0", CultureInfo.InvariantCulture));
+		LevelsMap map = (LevelsMap)Object.FindObjectOfType(typeof(LevelsMap));
+		if (map != null)
+		{
+			Transform on = map.levels.FirstOrDefault(l => l.position == map.target.position);
+			string cleared = string.Join(", ", map.levels.Where(l => l.GetComponent<RawImage>().texture == map.completedTexture).Select(l => l.name));
+			sb.AppendLine("cleared: " + (cleared == "" ? "none" : cleared) + "  marker: " + (map.target.localScale == Vector3.zero ? "hidden" : on != null ? "on " + on.name : "moving"));
 		}
 		return sb.ToString().TrimEnd();
 	}

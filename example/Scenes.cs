@@ -434,16 +434,17 @@ public static class Scenes
 		monitor.healthBar = Ui("HealthBar", monitor.transform).transform;
 		AddMusic();
 
-		GameOver over = Ui("GameOverPanel").AddComponent<GameOver>();
-		over.headingLabel = Label("ResultHeading", over.transform);
-		over.descriptionLabel = Label("ResultDescription", over.transform);
-		over.timeTaken = Label("TimeTaken", over.transform);
-		over.timeBest = Label("Results", over.transform);
+		GameOver over = Ui("GameOver").AddComponent<GameOver>();
+		monitor.gameOverPanel = Ui("GameOverPanel", over.transform).transform;
+		over.headingLabel = Label("ResultHeading", monitor.gameOverPanel);
+		over.descriptionLabel = Label("ResultDescription", monitor.gameOverPanel);
+		over.timeTaken = Label("TimeTaken", monitor.gameOverPanel);
+		over.timeBest = Label("Results", monitor.gameOverPanel);
 		over.tickSound = Clip("tick");
 		over.hitSound = Clip("hit");
 		over.englishFont = new Font { name = "english" };
 		over.arabicFont = new Font { name = "arabic" };
-		foreach (int b in new[] { 8, 9, 102, 7, 3 }) MenuButton(b, over.transform);
+		foreach (int b in new[] { 8, 9, 102, 7, 3 }) MenuButton(b, monitor.gameOverPanel);
 
 		EnemyManager manager = Obj("EnemyManager").AddComponent<EnemyManager>();
 		manager.level = n;

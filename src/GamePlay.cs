@@ -521,6 +521,9 @@ public class GamePlay : MonoBehaviour
 			// startTime was stored as whole seconds, so timeTaken is truncated elapsed seconds.
 			this.timeTaken = (int)(Time.time - (float)this.startTime);
 			Monitor.timeTaken = this.timeTaken * 100;
+			Monitor.prevTimeTaken = PlayerPrefs.GetInt("bestTime_" + PlayerPrefs.GetInt("selectedLevel"));
+			if (Monitor.prevTimeTaken == 0 || Monitor.timeTaken < Monitor.prevTimeTaken)
+				PlayerPrefs.SetInt("bestTime_" + PlayerPrefs.GetInt("selectedLevel"), Monitor.timeTaken);
 			this.StartCoroutine_Auto(this.ShowAlert());
 			FireBullets.isFired = 0;
 			totalBulletsUsed += this.bulletUsed;

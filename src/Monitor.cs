@@ -46,6 +46,8 @@ public class Monitor : MonoBehaviour
 	public Text headingText;
 	public Text descriptionText;
 	public Transform pausePanel;
+	// The result panel's labels and buttons, shown while gameStatus is 21 to 24 (won or dead).
+	public Transform gameOverPanel;
 	public Transform loadingPanel;
 	public GUITexture topDoor;
 	public GUITexture bottomDoor;
@@ -76,6 +78,8 @@ public class Monitor : MonoBehaviour
 		}
 		if (pausePanel != null)
 			pausePanel.gameObject.SetActive(gameStatus == 10);
+		if (gameOverPanel != null)
+			gameOverPanel.gameObject.SetActive(gameStatus >= 21 && gameStatus <= 24);
 		if (enemiesText != null)
 			enemiesText.text = enemiesLabel;
 		if (livesText != null)

@@ -11,11 +11,9 @@ public class OutcomeTests : Play
 		Assert.True(Session.Hold("Button4"));
 	}
 
-	[Fact]
-	public void WinningShowsKillsBulletsHeadShotsAndTheRealTimeAndTheDoorLoadsTheNextLevel()
+	/// <summary>Blows up the drum by two of the three enemies, shoots the last, and waits for the result panel; returns when the win came.</summary>
+	static float WinLevelOne()
 	{
-		Start("level_1", level: 1);
-		float began = Time.time - 0.1f;
 		GameObject drum = Host.Find("Drum");
 		AimAt(drum.transform.position);
 		FireUntil(() => drum == null, 3, "the drum blown up");
@@ -24,24 +22,41 @@ public class OutcomeTests : Play
 		Session.Hold("Button4");
 		WaitUntil(() => { AimAt(last.transform.position + new Vector3(0, 1.5f, 0)); return last == null; }, 20, "the last enemy dead");
 		WaitUntil(() => GamePlay.playerStatus == PlayerStatus.win, 1, "the win");
-		float elapsed = Time.time - began;
+		float wonAt = Time.time;
 		WaitUntil(() => Monitor.gameStatus == 22, 5, "the result panel");
 		Session.Release();
+		return wonAt;
+	}
+
+	[Fact]
+	public void WinningShowsTheResultPanelWithTheRealTimeAndAfterARestartThePreviousBestAndItsButtonsLeadOn()
+	{
+		Start("level_1", level: 1);
+		Assert.Null(Host.Find("GameOverPanel"));
+		float began = Time.time - 0.1f;
+		float elapsed = WinLevelOne() - began;
+		Assert.NotNull(Host.Find("GameOverPanel"));
 		int bullets = (int)Private(GamePlay.@delegate, "bulletUsed"), seconds = (int)Private(GamePlay.@delegate, "timeTaken");
 		Assert.InRange(seconds, (int)elapsed - 1, (int)elapsed + 1);
 		Assert.Equal("3\n\n" + bullets + "\n\n0\n\n" + seconds, Find<Text>("Results").text);
 		Assert.Equal("Time Taken: 00:" + seconds.ToString("00") + ":00", Find<Text>("TimeTaken").text);
 		Assert.Equal(3, GamePlay.totalEnemiesKilled);
+		Click("Pause");
+		Click("Restart");
+		Session.Wait(0.1f);
+		Assert.Null(Host.Find("GameOverPanel"));
+		WinLevelOne();
+		Assert.EndsWith("\nPrevious Best Time: 00:" + seconds.ToString("00") + ":00", Find<Text>("Results").text);
 		Click("NextLevel");
 		WaitUntil(() => Application.loadedLevelName == "level_2", 1, "level 2");
-		Session.Wait(0.1f);
-		Click("Button8");
-		Assert.Equal("PlayerSelection", Application.loadedLevelName);
-		Assert.Equal(2, PlayerPrefs.GetInt("selectedLevel"));
-		Start("level_1", level: 1);
-		Click("Button9");
-		Assert.Equal("FirstScene", Application.loadedLevelName);
-		Assert.Equal(2, PlayerPrefs.GetInt("selectedLevel"));
+		foreach (var (button, scene) in new[] { ("Button8", "PlayerSelection"), ("Button9", "FirstScene") })
+		{
+			Start("level_1", level: 1);
+			WinLevelOne();
+			Click(button);
+			Assert.Equal(scene, Application.loadedLevelName);
+			Assert.Equal(2, PlayerPrefs.GetInt("selectedLevel"));
+		}
 	}
 
 	[Fact]
@@ -106,10 +121,12 @@ public class OutcomeTests : Play
 	{
 		Start("level_1", level: 1, lives: 1);
 		GamePlay first = GamePlay.@delegate;
+		Die();
 		Click("Button102");
 		Session.Wait(0.1f);
 		Assert.True(first == null);
 		Assert.Equal(0, PlayerPrefs.GetInt("remainingLives"));
+		Die();
 		Click("Button102");
 		Session.Wait(0.1f);
 		Assert.NotNull(Host.Find("AlertPanel2"));

@@ -83,6 +83,13 @@ public abstract class Play : IDisposable
 		}
 	}
 
+	/// <summary>A lethal hit, then the frames until the dead panel with its buttons is up.</summary>
+	protected static void Die()
+	{
+		GamePlay.@delegate.ReduceHealth(GamePlay.@delegate.fullHealth);
+		WaitUntil(() => Monitor.gameStatus == 24, 3, "the dead panel");
+	}
+
 	/// <summary>Holds the fire button (4) until the condition holds, then lets go.</summary>
 	protected static void FireUntil(Func<bool> condition, float seconds, string what)
 	{

@@ -84,6 +84,7 @@ public class RuleTests : Play
 	{
 		Start("level_1", level: 1, lives: 2);
 		Monitor.requiredKeys = 20;
+		Die();
 		Click("Button102");
 		Assert.Equal("Buy 30 lifes for $3.99?", Monitor.responseDescription);
 		Assert.Equal(2, PlayerPrefs.GetInt("remainingLives"));
