@@ -48,7 +48,7 @@ public class BombThrow : MonoBehaviour
 
 		// Horizontal speed is constant, so time to cover the distance is distance over Vx; zero
 		// distance gives zero duration and an immediate blast.
-		float flightDuration = target_Distance / Vx;
+		float flightDuration = (target_Distance > 0) ? target_Distance / Vx : 0;
 
 		grenade.rotation = Quaternion.LookRotation (target.transform.position - grenade.position);
 

@@ -131,7 +131,7 @@ public class Bots : MonoBehaviour
 		// Bots chase the player only while the game is live and this bot has not been blasted.
 		if (GamePlay.playerStatus != PlayerStatus.deActived && GamePlay.playerStatus != PlayerStatus.win && destroyFlag == 0) {
 			agent.SetDestination (GamePlay.player.transform.position);
-		} else if (GamePlay.playerStatus == PlayerStatus.win) {
+		} else if (GamePlay.playerStatus == PlayerStatus.win && body.gameObject.activeSelf) {
 			
 			Transform eff = (Transform)Instantiate (effectPrefab, new Vector3 (transform.position.x, transform.position.y + 1, transform.position.z), effectPrefab.localRotation);
 			body.active = false;

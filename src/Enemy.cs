@@ -312,7 +312,7 @@ public class Enemy : MonoBehaviour
 		for (int i = 0; i < EnemyManager.@delegate.enmCoverPtArray.Length; i++)
 		{
 			// Cover points are claimed by tag: the first point tagged empty is marked full and the
-			// old one is released; if none is empty the enemy stays put.
+			// old one is released; if none is empty the enemy stays put and goes on fighting.
 			if (EnemyManager.@delegate.enmCoverPtArray[i].tag == "empty")
 			{
 				EnemyManager.@delegate.enmCoverPtArray[i].tag = "full";
@@ -331,6 +331,10 @@ public class Enemy : MonoBehaviour
 				enmStandTimer = 0;
 				break;
 			}
+		}
+		if (enemyStatus == EnemyStatus.noStatus)
+		{
+			enemyStatus = EnemyStatus.actived;
 		}
 	}
 

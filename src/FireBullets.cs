@@ -39,7 +39,7 @@ public class FireBullets : MonoBehaviour
 		// The touch area is scaled from a 480x320 layout. Its y starts below zero, so it reaches
 		// the bottom screen edge.
 		rect = new Rect(300 * Screen.width /480, -15 * Screen.height / 320, 200 * Screen.width /480, 200 * Screen.height / 320);
-		((GUITexture)GetComponent("GUITexture")).enabled = false;
+		((GUITexture)GetComponent("GUITexture")).enabled = true;
 		
 		// On level 5 the button stays hidden and disabled until EnableButton is called.
 		if(EnemyManager.@delegate.level == 5)
@@ -59,8 +59,8 @@ public class FireBullets : MonoBehaviour
 		if((GamePlay.playerStatus == PlayerStatus.actived)&&(countTouch > 0))
 		{
 			
-			// Reset on every frame; if no touch falls inside rect, firing is cancelled after the
-			// loop.
+			// Reset on every frame; if no touch falls inside rect, or there is no touch at all,
+			// firing is cancelled after the loop.
 			isTouched  = 0;
 			for(int i =0;i<countTouch;i++)
 			{
@@ -139,7 +139,7 @@ public class FireBullets : MonoBehaviour
 						isTouched = 1;
 			}
 		}
-		if(isTouched == 0)
+		if(isTouched == 0 || countTouch == 0)
 		{
 	     	isFired = 0;
 			GetComponent<GUITexture>().texture = texture_rightNormal;

@@ -147,7 +147,7 @@ public class FlyingBots : MonoBehaviour
         if (enmHealth > 0 && tag == "flyingBot_1")
         {
             healthBar.parent.active = true;
-            healthBar.localScale = new Vector3(healthBar.localScale.x - damagePerShoot, healthBar.localScale.y, healthBar.localScale.z);
+            healthBar.localScale = new Vector3(damagePerShoot * enmHealth, healthBar.localScale.y, healthBar.localScale.z);
 
         }
         else
@@ -177,6 +177,9 @@ public class FlyingBots : MonoBehaviour
         // Firing is held for one second so the one-second LookTo can finish turning toward the
         // player.
         yield return new WaitForSeconds(1);
+        // A bot killed during a wait (status -1) goes no further, so the parked bot stays quiet.
+        if (status == -1)
+            yield break;
         shootFlag = 1;
         StartCoroutine(StopShoot());
 
@@ -243,10 +246,14 @@ public class FlyingBots : MonoBehaviour
         duration = distance / 5;
         iTween.MoveTo(transform.gameObject, iTween.Hash("position", target.position, "time", duration, "easetype", iTween.EaseType.easeOutQuad));
         yield return new WaitForSeconds(duration);
+        if (status == -1)
+            yield break;
         iTween.Stop(transform.gameObject);
         plrCurrentPosition.transform.position = GamePlay.player.transform.position;
         iTween.LookTo(transform.gameObject, iTween.Hash("looktarget", plrCurrentPosition.transform.position, "time", 0.5f, "easetype", iTween.EaseType.easeOutQuad));
         yield return new WaitForSeconds(0.6f);
+        if (status == -1)
+            yield break;
         status = 1;
         cpTimer = 0;
         movementFlag = 0;
@@ -316,8 +323,7 @@ public class FlyingBots : MonoBehaviour
         iTween.Stop(transform.gameObject);
 
         // The first cover point tagged "empty" is claimed. If none is free, the bot keeps its
-        // current point. Its status stays 2 and movementFlag stays 0 until a later call claims
-        // one.
+        // current point and goes back to attacking (status 1) until a later call claims one.
         for (int i = 0; i < EnemyManager.@delegate.flyingBotsCoverPointArray.Length; i++)
         {
 
@@ -349,6 +355,8 @@ public class FlyingBots : MonoBehaviour
 
 
         }
+        if (movementFlag == 0)
+            status = 1;
 
 
 

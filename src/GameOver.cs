@@ -54,8 +54,10 @@ public class GameOver : MonoBehaviour {
 		}
 	}
 	
+	// A win (gameStatus 21) or a death (23) gives the heading; the description gives the kills.
 	public virtual void setLabelText(){
-		
+		headingStr = (Monitor.gameStatus == 21) ? "LEVEL FINISHED" : "GAME OVER";
+		descriptionStr = "Enemies Killed : " + Monitor.enemiesLabel;
 	}
 	
 	/// <summary>
@@ -65,12 +67,14 @@ public class GameOver : MonoBehaviour {
 	public virtual void Update(){
 		if(Monitor.gameStatus == 21){
 			resetAll();
+			setLabelText();
 			setTimes();
 			StartCoroutine(typeTheText());
 			Monitor.gameStatus = 22;
 		}
 		if(Monitor.gameStatus == 23){
 			resetAll();
+			setLabelText();
 			StartCoroutine(typeTheText());
 			Monitor.gameStatus = 24;
 		}

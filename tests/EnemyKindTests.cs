@@ -48,6 +48,18 @@ public class EnemyKindTests : Play
 	}
 
 	[Fact]
+	public void AFlyingBotShotDownOnItsWayStaysParkedAndQuiet()
+	{
+		Start("level_10", level: 10);
+		WaitUntil(() => All<FlyingBots>().Any(b => b.status == 2), 30, "a flying bot on its way");
+		FlyingBots bot = All<FlyingBots>().First(b => b.status == 2);
+		bot.ReduceHealth(bot.enmHealth);
+		Session.Wait(6);
+		Assert.Equal(-1, bot.status);
+		Assert.Equal(-500, bot.transform.position.x);
+	}
+
+	[Fact]
 	public void OnLevelFiveTheFirstBombersWarningStopsPlayUntilTheRightButton()
 	{
 		Start("level_5", level: 5);

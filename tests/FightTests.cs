@@ -13,6 +13,15 @@ public class FightTests : Play
 	public void HoldingFireStandsAndShootsTheEnemyInFrontDeadAndASwipeTurnsTheCameraWithinItsLimits()
 	{
 		Start("level_1", level: 1);
+		Assert.True(Find<GUITexture>("FireButton").enabled);
+		// A touch that starts on the fire button and lifts off it, then no touch at all, stops firing.
+		foreach (Touch[] touches in new[] { new[] { new Touch { position = new Vector2(850, 100), phase = TouchPhase.Began } },
+			new[] { new Touch { position = new Vector2(700, 100), phase = TouchPhase.Ended } }, new Touch[0] })
+		{
+			Input.SetTouches(touches);
+			Session.Wait(Session.FrameTime);
+		}
+		Assert.Equal(0, FireBullets.isFired);
 		Enemy front = At(EnemyManager.@delegate.enmCoverPtArray[0]);
 		Assert.True(Session.Hold("Button4"));
 		Session.Wait(0.1f);

@@ -41,6 +41,9 @@ public class OutcomeTests : Play
 		Assert.Equal("3\n\n" + bullets + "\n\n0\n\n" + seconds, Find<Text>("Results").text);
 		Assert.Equal("Time Taken: 00:" + seconds.ToString("00") + ":00", Find<Text>("TimeTaken").text);
 		Assert.Equal(3, GamePlay.totalEnemiesKilled);
+		Session.Wait(2);
+		Assert.Equal("LEVEL FINISHED", Find<Text>("ResultHeading").text);
+		Assert.Equal("Enemies Killed : 3/3", Find<GameOver>("GameOver").descriptionLabel.text);
 		Click("Pause");
 		Click("Restart");
 		Session.Wait(0.1f);
@@ -122,6 +125,8 @@ public class OutcomeTests : Play
 		Start("level_1", level: 1, lives: 1);
 		GamePlay first = GamePlay.@delegate;
 		Die();
+		Session.Wait(1.3f);
+		Assert.Equal("GAME OVER", Find<Text>("ResultHeading").text);
 		Click("Button102");
 		Session.Wait(0.1f);
 		Assert.True(first == null);

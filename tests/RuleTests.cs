@@ -26,6 +26,28 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void AnEnemyOrAFlyingBotThatFindsEveryCoverPointFullStaysAndFightsOn()
+	{
+		Start("level_1", level: 1);
+		Enemy enemy = All<Enemy>()[0];
+		Transform held = enemy.enmTargetPoint;
+		foreach (Transform point in EnemyManager.@delegate.enmCoverPtArray) point.tag = "full";
+		enemy.StartCoroutine(enemy.ChangePosition());
+		Session.Wait(2.1f);
+		Assert.Equal(EnemyStatus.actived, enemy.enemyStatus);
+		Assert.Equal(held, enemy.enmTargetPoint);
+		Start("level_10", level: 10);
+		WaitUntil(() => All<FlyingBots>().Any(b => b.status == 1), 30, "a flying bot in cover");
+		FlyingBots bot = All<FlyingBots>().First(b => b.status == 1);
+		Transform[] free = EnemyManager.@delegate.flyingBotsCoverPointArray.Where(p => p.tag == "empty").ToArray();
+		foreach (Transform point in free) point.tag = "full";
+		bot.ChangePosition();
+		Session.Wait(0.1f);
+		Assert.Equal(1, bot.status);
+		foreach (Transform point in free) point.tag = "empty";
+	}
+
+	[Fact]
 	public void FullHealthGrowsByLevelBandAndDamageCountsOnlyWhileActiveWithAWarningBelowAFifth()
 	{
 		foreach (var (level, full) in new[] { (10, 100), (11, 120), (35, 200), (36, 220) })
